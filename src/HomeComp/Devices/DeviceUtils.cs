@@ -1,0 +1,5 @@
+using System.CodeDom;
+
+namespace HomeComp.Devices
+{
+}

@@ -1,0 +1,3 @@
+namespace HomeComp.Devices
+{
+}

@@ -23,12 +23,12 @@ using Extra.InternetRadio;
 using HomeComp.GUI;
 using HomeComp.Log;
 using LiveCharts;
-using LiveCharts.Configurations;
 using LiveCharts.Wpf;
 using Newtonsoft.Json;
 using SKYPE4COMLib;
 using WpfApp1;
 using Alarm = WpfApp1.Alarm;
+using FileInfo = System.IO.FileInfo;
 using Zobrazeni = HomeComp.GUI.Zobrazeni;
 
 namespace HomeCompWin
@@ -233,7 +233,7 @@ namespace HomeCompWin
                 string Dir = Dirs[i].Split('\\')[
                     Dirs[i].Split('\\').Count() - 1]; //removing path before folder name e.g. spotrebice
                 System.Console.WriteLine("DIR2 " + Dir);
-                DirectoryInfo d = new DirectoryInfo(Dir);
+                DirectoryInfo d = new DirectoryInfo(Globals.ADDRESS + Dir);
                 FileInfo[] Files = d.GetFiles("*.txt"); //Getting Text files
 
                 foreach (FileInfo file in Files)
@@ -486,7 +486,7 @@ namespace HomeCompWin
                 {"none", "none"}
             };
 
-            for (; i < Globals.AlarmsList.Count - 1; i++)
+            for (; i < Globals.AlarmsList.Count; i++)
             {
                 // && binds tighter than ||, so this reads as (not done, weekday matches and time
                 // matches) or (Day equals dat and time matches); the second part does not look at
@@ -857,7 +857,7 @@ namespace HomeCompWin
                         SmtpClient client = new SmtpClient();
                         // Throws unless the configured port is a number that fits a short.
                         client.Port = short.Parse(Globals.pomoc.email_sender_port);
-                        client.Host = "smtp.zoznam.sk";
+                        client.Host = Globals.pomoc.email_sender_host;
                         client.Timeout = 10000;
                         client.DeliveryMethod = SmtpDeliveryMethod.Network;
                         client.UseDefaultCredentials = false;
@@ -869,6 +869,7 @@ namespace HomeCompWin
                             "Tvoj/a žiada pomocou aplikácie o pomoc! Skús sa s ňou/ním skontaktovať. --momentalne testovacia sprava");
                         msg.BodyEncoding = System.Text.Encoding.UTF8;
                         msg.DeliveryNotificationOptions = DeliveryNotificationOptions.OnFailure;
+                        client.Send(msg);
 
                         TextBlock tb = new TextBlock();
                         // The confirmation overlay is expected to be the last child of myGrid.

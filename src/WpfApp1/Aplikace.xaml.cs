@@ -54,6 +54,19 @@ namespace WpfApp1
         public city city { get; set; }
         public List<list> list { get; set; }
     }
+    public class weather_info
+    {
+        /// <summary>
+        /// The current-weather reply.
+        /// </summary>
+        public class root
+        {
+            public string name { get; set; }
+            public main main { get; set; }
+            public List<weather> weather { get; set; }
+            public wind wind { get; set; }
+        }
+    }
 }
  
 namespace HomeComp.GUI

@@ -9,7 +9,7 @@ using WpfApplication1;
 using System.Speech.Synthesis;
 using System.Windows;
 using System.Windows.Media.Imaging;
-using WpfApp1.Extra.InternetRadio;
+using Extra.InternetRadio;
 using System.Windows.Media;
 
 namespace WpfApp1
@@ -196,10 +196,10 @@ namespace WpfApp1
                 {
                     List<string> list = new List<string>();
                     DirectoryInfo dir = new DirectoryInfo(Globals.ADDRESS + "/Log/Rok 2019/Mesic 05/Den 09/");
-                    FileInfo[] files = dir.GetFiles();
-                    foreach (FileInfo dirr in files)
+                    System.IO.FileInfo[] files = dir.GetFiles();
+                    foreach (System.IO.FileInfo dirr in files)
                     {
-                        list.Add(dirr.ToString().Split('.')[0]);
+                        list.Add(dirr.Name.Split('.')[0]);
                     }
                     // Reuses the existing buttons in SP_buttons. Items beyond their count are not
                     // shown, and unused buttons are collapsed. Cast throws if a child is not a
@@ -240,11 +240,11 @@ namespace WpfApp1
                         HomeCompWin.Aplikace.app.myGrid.ColumnDefinitions.RemoveAt(HomeCompWin.Aplikace.app.myGrid.ColumnDefinitions.Count() - 1);
                     List<string> list = new List<string>();
                     DirectoryInfo dir = new DirectoryInfo(Globals.ADDRESS + "vtipy");
-                    FileInfo[] files = dir.GetFiles("*.txt");
-                    foreach (FileInfo dirr in files)
+                    System.IO.FileInfo[] files = dir.GetFiles("*.txt");
+                    foreach (System.IO.FileInfo dirr in files)
                     {
                         Console.WriteLine(dirr);
-                        String abbc = dirr.ToString();
+                        String abbc = dirr.Name;
                         list.Add(abbc);
                     }
                     List<System.Windows.Controls.Button> but = HomeCompWin.Aplikace.app.SP_buttons.Children.Cast<System.Windows.Controls.Button>().ToList();
@@ -276,6 +276,14 @@ namespace WpfApp1
                     Grid.SetColumn(gui, 0);
                     Grid.SetColumnSpan(gui, 4);
                     HomeCompWin.Aplikace.app.myGrid.Children.Add(gui);
+                }
+                if (destination == "hudba/hudba")
+                {
+                    But.SetUserButtons(false, "Předešlí", "Další", "Automatický režim");
+                    HomeCompWin.Aplikace.app.gUserButtons.Tag = "hudba";
+                    HomeCompWin.Aplikace.app.gUserButtons.Visibility = Visibility.Visible;
+                    music.songs.zoznam.Clear();
+                    music.songs.zoznam.AddRange(Directory.GetFiles(Globals.ADDRESS + "hudba", "*.mp3"));
                 }
                 if (destination == "skype/skype")
                 {
@@ -395,9 +403,9 @@ namespace WpfApp1
                     Globals.zabava.Clear();
                     List<string> list = new List<string>();
                     DirectoryInfo dir = new DirectoryInfo(Globals.ADDRESS + path);
-                    FileInfo[] files = dir.GetFiles("*.inf");
+                    System.IO.FileInfo[] files = dir.GetFiles("*.inf");
                     int idx = 0;
-                    foreach (FileInfo dirr in files)
+                    foreach (System.IO.FileInfo dirr in files)
                     {
                         List<string> list2 = new List<string>();
                         string[] lines = File.ReadAllLines(Globals.ADDRESS + path + "/" + dirr.Name);

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using WpfApp1;
+
+namespace HomeComp.Log
+{
+    /// <summary>
+    /// Logs device values in the form the charts page reads: lines of "&lt;time&gt; &lt;value&gt;" in
+    /// Log/Rok yyyy/Mesic MM/Den dd/&lt;name&gt;.txt.
+    /// </summary>
+    public class LoagMain
+    {
+        private static string koren;
+
+        /// <summary>
+        /// Sets the log folder under Globals.ADDRESS.
+        /// </summary>
+        public static void Init()
+        {
+            koren = Globals.ADDRESS + "Log/";
+        }
+
+        /// <summary>
+        /// Appends the value to today's file of the name.
+        /// </summary>
+        public static void Write(string name, string value)
+        {
+            DateTime now = DateTime.Now;
+            string folder = koren + now.ToString("'Rok 'yyyy'/Mesic 'MM'/Den 'dd");
+            Directory.CreateDirectory(folder);
+            File.AppendAllText(folder + "/" + name + ".txt", now.ToString("HH:mm:ss") + " " + value + Environment.NewLine);
+        }
+    }
+}

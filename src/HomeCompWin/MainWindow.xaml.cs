@@ -866,7 +866,7 @@ namespace HomeCompWin
                                 Globals.pomoc.email_sender_password);
                         MailMessage msg = new MailMessage(Globals.pomoc.email_sender.ToString(), Globals.pomoc.email_receiver.ToString(),
                             "POMOC",
-                            "Tvoj/a žiada pomocou aplikácie o pomoc! Skús sa s ňou/ním skontaktovať. --momentalne testovacia sprava");
+                            Globals.pomoc.help_text);
                         msg.BodyEncoding = System.Text.Encoding.UTF8;
                         msg.DeliveryNotificationOptions = DeliveryNotificationOptions.OnFailure;
                         client.Send(msg);

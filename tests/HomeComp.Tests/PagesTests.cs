@@ -59,6 +59,9 @@ namespace HomeComp.Tests
             Assert.All(home.Where(a => a.keyword == "move"), a => Assert.True(Globals.dictConfigs.ContainsKey(a.destination + ".txt"), a.destination));
             Assert.Contains(home, a => a.keyword == "confirm");
             Assert.Equal("Praha", Globals.dictConfigs["weather/weather.txt"].ListAkcie[0].destination);
+            // The jokes page shows the files between the first and the last, in Windows' order.
+            Assert.Equal(new[] { "!Info.txt", "01.txt", "02.txt", "03.txt", "vtipy.txt" },
+                Directory.GetFiles(shipped + "vtipy", "*.txt").Select(Path.GetFileName).Order(StringComparer.OrdinalIgnoreCase));
 
             MyData.LoadDeviceConfigs(null);
             MyRules.LoadAllRules();

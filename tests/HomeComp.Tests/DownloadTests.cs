@@ -30,9 +30,10 @@ namespace HomeComp.Tests
                 {
                     HttpListenerContext context = server.GetContext();
                     string path = Uri.UnescapeDataString(context.Request.Url.AbsolutePath);
-                    context.Response.StatusCode = served.ContainsKey(path) ? 200 : 404;
-                    if (served.ContainsKey(path))
-                        context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(served[path]));
+                    bool found = served.TryGetValue(path, out string body);
+                    context.Response.StatusCode = found ? 200 : 404;
+                    if (found)
+                        context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(body));
                     context.Response.Close();
                 }
             });

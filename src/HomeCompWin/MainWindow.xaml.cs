@@ -150,7 +150,7 @@ namespace HomeCompWin
         /// </summary>
         public static string[] GetVoices()
         {
-            SpeechSynthesizer synth = new SpeechSynthesizer();
+            using SpeechSynthesizer synth = new SpeechSynthesizer();
             List<string> voices = new List<string>();
 
             var v = synth.GetInstalledVoices();
@@ -392,7 +392,7 @@ namespace HomeCompWin
                 }
                 else
                 {
-                    WebClient wc = new WebClient();
+                    using WebClient wc = new WebClient();
                     DirectoryInfo di = new DirectoryInfo(Globals.ADDRESS + "Zabava/" + dir);
                     string[] localTxt = File.ReadAllLines(Globals.ADDRESS + "/zabava/" + dir + "/!Info.txt");
                     // The first line of both the local and the server !Info.txt must hold "UPDATE
@@ -423,11 +423,18 @@ namespace HomeCompWin
                                 // ".." entry in an .inf file cannot place files elsewhere.
                                 if (!IsInsideFolder(d.ToString(), d.ToString() + "/" + inf[i]))
                                     continue;
-                                WebClient wc = new WebClient();
-                                string path = wc.DownloadString(adress + dir + "/" + inf[i]);
-                                Console.WriteLine(adress + dir + "/" + inf[i] + " xxx: " + d.ToString() + "/" +
-                                                  inf[i]);
-                                wc.DownloadFile(adress + dir + "/" + inf[i], d.ToString() + "/" + inf[i]);
+                                // A file that fails to download does not stop the ones after it.
+                                try
+                                {
+                                    using WebClient wc = new WebClient();
+                                    string path = wc.DownloadString(adress + dir + "/" + inf[i]);
+                                    Console.WriteLine(adress + dir + "/" + inf[i] + " xxx: " + d.ToString() + "/" +
+                                                      inf[i]);
+                                    wc.DownloadFile(adress + dir + "/" + inf[i], d.ToString() + "/" + inf[i]);
+                                }
+                                catch
+                                {
+                                }
                             }
                         }
                         catch
@@ -510,8 +517,7 @@ namespace HomeCompWin
                     this.Dispatcher.Invoke(() =>
                     {
                         myGrid.Children.Clear();
-                        background.ImageSource = new BitmapImage(new Uri(Globals.ADDRESS + "white.png"
-                            , UriKind.Relative));
+                        background.ImageSource = new BitmapImage(new Uri(Globals.ADDRESS + "white.png"));
                     });
 
                     // Line i + 1 of alarm.txt is read for alarm i, so the file must hold one
@@ -549,7 +555,7 @@ namespace HomeCompWin
 
         public void button_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            SpeechSynthesizer readOut = new SpeechSynthesizer();
+            using SpeechSynthesizer readOut = new SpeechSynthesizer();
             Point p = e.GetPosition(this);
 
             double width = myGrid.ActualWidth;
@@ -657,7 +663,7 @@ namespace HomeCompWin
                     "back button pressed " + WpfApp1.Globals.path[WpfApp1.Globals.path.Count - 2]);
                 WpfApp1.Parse.Action("move", WpfApp1.Globals.path[WpfApp1.Globals.path.Count - 2], false);
 
-                WpfApp1.Globals.path.Remove(WpfApp1.Globals.path[WpfApp1.Globals.path.Count - 1]);
+                WpfApp1.Globals.path.RemoveAt(WpfApp1.Globals.path.Count - 1);
                 // The panel stays marked open only if the page now on top is a panel page.
                 if (WpfApp1.Globals.path[WpfApp1.Globals.path.Count - 1].Contains("Panel") == false)
                 {
@@ -720,8 +726,7 @@ namespace HomeCompWin
                 WpfApp1.Globals.path.Add("x");
                 myGrid.Children.Clear();
                 string path = dest + ".txt";
-                string address = WpfApp1.Globals.ADDRESS + "/Log/Rok 2019/Mesic 05/Den 09/" +
-                                 path; // nejaka zaujimava adresa
+                string address = LoagMain.Folder(DateTime.Now) + "/" + path; // nejaka zaujimava adresa
                 Chart.Visibility = Visibility.Visible;
 
                 PointShapeLineExample(address, dest);
@@ -851,7 +856,6 @@ namespace HomeCompWin
                 switch (text)
                 {
                     case "ANO":
-                        WpfApp1.Parse.Action("readThis", "Pomoc byla zavolána", false);
                         gUserButtons.Visibility = Visibility.Hidden;
 
                         SmtpClient client = new SmtpClient();
@@ -869,7 +873,17 @@ namespace HomeCompWin
                             Globals.pomoc.help_text);
                         msg.BodyEncoding = System.Text.Encoding.UTF8;
                         msg.DeliveryNotificationOptions = DeliveryNotificationOptions.OnFailure;
-                        client.Send(msg);
+                        try
+                        {
+                            client.Send(msg);
+                        }
+                        catch (SmtpException)
+                        {
+                            // Not sent: the question stays, and ANO can be pressed again.
+                            gUserButtons.Visibility = Visibility.Visible;
+                            break;
+                        }
+                        WpfApp1.Parse.Action("readThis", "Pomoc byla zavolána", false);
 
                         TextBlock tb = new TextBlock();
                         // The confirmation overlay is expected to be the last child of myGrid.

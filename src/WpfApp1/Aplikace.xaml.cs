@@ -262,9 +262,9 @@ namespace WpfApp1
 
             else
             {
-                // The first line is not counted as a tile. For example, 5 lines give 4/2+1 = 3
-                // columns.
-                numOfCols = (lines.Count() - 1) / 2 + 1;
+                // The first line is not counted as a tile. Two tiles per column, rounded up: 5
+                // lines give 4 tiles in 2 columns. Two tiles take the two-column info layout.
+                numOfCols = (lines.Count() - 1 == 2) ? 2 : lines.Count() / 2;
                 Console.WriteLine("NUMOFCOLUMNS " + numOfCols);
                 Console.WriteLine("ELSE" + (lines.Count() - 1));
 
@@ -338,7 +338,7 @@ namespace WpfApp1
             }
 
             Globals.PanelOpened = true;
-            Aplikace.app.background.ImageSource = new BitmapImage(new Uri(Globals.ADDRESS + "white.png", UriKind.Relative));
+            Aplikace.app.background.ImageSource = new BitmapImage(new Uri(Globals.ADDRESS + "white.png"));
             int j = 0;
 
 
@@ -407,8 +407,9 @@ namespace WpfApp1
                 {
                     System.Windows.Controls.Image myImage = new System.Windows.Controls.Image();
 
-                    lines[i] = lines[i].Replace(" ", string.Empty);
-                    String[] lines2 = lines[i].Split(':');
+                    // The two tiles follow the optional default line.
+                    lines[j + i] = lines[j + i].Replace(" ", string.Empty);
+                    String[] lines2 = lines[j + i].Split(':');
                     String temp = lines2[1];
                     Console.WriteLine("AOOOOOOOOOOOOOOJ " + Globals.ADDRESS + temp);
 
@@ -580,13 +581,12 @@ namespace HomeComp.Devices
         }
         public static void CreateCRC(byte[] paket, int posLenght)
         {
-            // The checksum goes to the index equal to the length byte. That is the slot CheckCRC
-            // reads only when posLenght is 1. The slot is zeroed first because += accumulates into
-            // it.
-            paket[paket[posLenght]] = 0;
+            // The checksum goes to the last byte that the length counts, the slot CheckCRC reads.
+            // The slot is zeroed first because += accumulates into it.
+            paket[posLenght + paket[posLenght] - 1] = 0;
             for (int i = posLenght; i < posLenght + paket[posLenght] - 1; i++)
             {
-                paket[paket[posLenght]] += paket[i];
+                paket[posLenght + paket[posLenght] - 1] += paket[i];
             }
 
         }

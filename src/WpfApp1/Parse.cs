@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using Extra.InternetRadio;
 using System.Windows.Media;
+using HomeComp.Log;
 
 namespace WpfApp1
 {
@@ -70,7 +71,7 @@ namespace WpfApp1
                     Console.WriteLine(HomeCompWin.Aplikace.app.myGrid.Children.Count);
                     HomeCompWin.Aplikace.app.myGrid.Children.Clear();
                     InternetRadioMain window = new InternetRadioMain();
-                    HomeCompWin.Aplikace.app.background.ImageSource = new BitmapImage(new Uri(Globals.ADDRESS + "white.png", UriKind.Relative));
+                    HomeCompWin.Aplikace.app.background.ImageSource = new BitmapImage(new Uri(Globals.ADDRESS + "white.png"));
 
                     // Relies on ToClass putting the weatherCity entry first in ListAkcie.
                     string mesto = Globals.dictConfigs[destination + ".txt"].ListAkcie[0].destination;
@@ -178,10 +179,10 @@ namespace WpfApp1
                     System.Diagnostics.Debug.WriteLine("pred odst NumOfCH " + HomeCompWin.Aplikace.app.myGrid.Children.Count + " c " + Globals.COUNTER);
                     Console.WriteLine("TEST: "+destination);
                     string meno = Globals.dictConfigs[destination + ".txt"].img;
-                    HomeCompWin.Aplikace.app.background.ImageSource = new BitmapImage(new Uri(Globals.ADDRESS + "white.png", UriKind.Relative));
+                    HomeCompWin.Aplikace.app.background.ImageSource = new BitmapImage(new Uri(Globals.ADDRESS + "white.png"));
                     System.Windows.Controls.Image img = new System.Windows.Controls.Image();
-                    // Unlike the relative background Uri, this one has no UriKind, so ADDRESS +
-                    // meno must form an absolute path or the constructor throws.
+                    // Like the background Uri, ADDRESS + meno must form an absolute path or the
+                    // constructor throws.
                     BitmapImage bi3 = new BitmapImage(new Uri(Globals.ADDRESS + meno));
                     System.Diagnostics.Debug.WriteLine("FILE NAME " + meno);
                     img.Source = bi3;
@@ -195,8 +196,9 @@ namespace WpfApp1
                 if (destination == "grafy/0000_Hlavni")//Grafy
                 {
                     List<string> list = new List<string>();
-                    DirectoryInfo dir = new DirectoryInfo(Globals.ADDRESS + "/Log/Rok 2019/Mesic 05/Den 09/");
-                    System.IO.FileInfo[] files = dir.GetFiles();
+                    // Today's logs; none yet gives an empty list.
+                    DirectoryInfo dir = new DirectoryInfo(LoagMain.Folder(DateTime.Now));
+                    System.IO.FileInfo[] files = dir.Exists ? dir.GetFiles() : new System.IO.FileInfo[0];
                     foreach (System.IO.FileInfo dirr in files)
                     {
                         list.Add(dirr.Name.Split('.')[0]);
@@ -254,7 +256,7 @@ namespace WpfApp1
                         {
                             but[i].Content = list[i].Split('.')[0];
                             but[i].Height = HomeCompWin.Aplikace.app.myGrid.ActualHeight / (list.Count() + 1) + 20;
-                            but[i].Tag = Globals.ADDRESS + "hudba/" + list[i];
+                            but[i].Tag = Globals.ADDRESS + "vtipy/" + list[i];
                                 but[i].Background = new SolidColorBrush(Color.FromArgb(220, 150, 150, 150));
                             music.songs.zoznam.Add(((string)but[i].Tag));
                         }
@@ -517,15 +519,17 @@ namespace WpfApp1
                 pol.img = lines[0].Replace(" ", string.Empty).Split(':')[1];
             for (int line = 0; line < lines.Length; line++)
             {
-                // default_action values keep their spaces; Action strips them later. The file must
-                // not end with such a line, or the loop steps past the last line.
-                while (lines[line].Replace(" ", string.Empty).Split(':')[0]=="default_action")
+                // default_action values keep their spaces; Action strips them later. The file may
+                // end with such a line.
+                while (line < lines.Length && lines[line].Replace(" ", string.Empty).Split(':')[0]=="default_action")
                 {
                     Akcia act = new Akcia();
                     act.destination = lines[line].Split(':')[1];
                     defaults.Add(act);
                     line++;
                 }
+                if (line == lines.Length)
+                    break;
                 // All other lines are compacted in place, so area and action values never contain
                 // spaces. That is why destination matching strips spaces too.
                 lines[line] = lines[line].Replace(" ", string.Empty);
@@ -536,9 +540,9 @@ namespace WpfApp1
                     ak.area = splits[1];
                     int areaLine = line + 1;
                     // Consumes the run of action lines after an area. The first reuses ak; later
-                    // ones get a new Akcia with the same area. Text after a second '-' is dropped,
-                    // and an area on the last line throws.
-                    while (lines[line + 1].Replace(" ", string.Empty).Split(':')[0] == "action")
+                    // ones get a new Akcia with the same area. Text after a second '-' is dropped.
+                    // The run ends at the last line.
+                    while (line + 1 < lines.Length && lines[line + 1].Replace(" ", string.Empty).Split(':')[0] == "action")
                     {
                         lines[line + 1] = lines[line + 1].Replace(" ", string.Empty);
                         splits = lines[line + 1].Split(':');

@@ -44,11 +44,11 @@ namespace WpfApp1
         public void downloadFiles(String address, String zlozka, String koncovka)
         {
             
-            // One failed download ends the loop silently, so indices after it are not fetched.
+            // A failed download is dropped, and the indices after it are still fetched.
             try
             {
                 String szDestinationFilePath;
-                WebClient client = new WebClient();
+                using WebClient client = new WebClient();
                 for(int i = FileInfo.FirstIDX; i <= FileInfo.LastIDX; i++)
                 {
                     szDestinationFilePath = i.ToString();
@@ -60,7 +60,13 @@ namespace WpfApp1
                     }
                     String FolderAddress = Path.Combine(Globals.ADDRESS, "Zabava/"+zlozka, szDestinationFilePath + koncovka);
                     String WebAddress = Path.Combine(address, zlozka, szDestinationFilePath + koncovka);
-                    client.DownloadFile(WebAddress, FolderAddress);
+                    try
+                    {
+                        client.DownloadFile(WebAddress, FolderAddress);
+                    }
+                    catch
+                    {
+                    }
                 }
                 
 

@@ -60,13 +60,18 @@ namespace HomeComp.Tests
         }
 
         [Fact]
-        public void CheckCRC_and_CreateCRC_agree_at_position_1_and_the_sum_wraps()
+        public void CheckCRC_and_CreateCRC_agree_at_positions_0_and_1_and_the_sum_wraps()
         {
             byte[] paket = Paket(0x01, 0xFF, 0xFF);
             Assert.Equal(2, paket[4]); // 4 + 0xFF + 0xFF = 514, kept in a byte
             Assert.True(DeviceUtils.CheckCRC(paket, 1));
             paket[2] = 0xFE;
             Assert.False(DeviceUtils.CheckCRC(paket, 1));
+
+            byte[] odNuly = { 4, 10, 20, 0 };
+            DeviceUtils.CreateCRC(odNuly, 0);
+            Assert.Equal(new byte[] { 4, 10, 20, 34 }, odNuly);
+            Assert.True(DeviceUtils.CheckCRC(odNuly, 0));
         }
     }
 }

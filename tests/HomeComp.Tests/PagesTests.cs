@@ -30,6 +30,20 @@ namespace HomeComp.Tests
         }
 
         [Fact]
+        public void ToClass_registers_a_page_whose_last_line_is_an_action_or_a_default_action()
+        {
+            Write("a.txt", "img: white.png", "area: 0,100;100,0", "action: readThis - Ahoj", "action: move - smile");
+            Write("b.txt", "img: white.png", "area: 0,100;100,0", "action: move - smile", "default_action: readThis - Dobrý den");
+
+            Parse.ToClass("a.txt");
+            Parse.ToClass("b.txt");
+
+            Assert.Equal(new[] { "readThis|Ahoj", "move|smile" }, ((List<Akcia>)Globals.dictConfigs["a.txt"].ListAkcie).Select(a => a.keyword + "|" + a.destination));
+            Assert.Equal(" readThis - Dobrý den", Assert.Single((List<Akcia>)Globals.dictConfigs["b.txt"].ListDefaultAkcie).destination);
+            Assert.Single((List<Akcia>)Globals.dictConfigs["b.txt"].ListAkcie);
+        }
+
+        [Fact]
         public void ToClass_takes_the_weather_city_from_the_first_line_and_skips_a_file_without_label()
         {
             Write("weather/weather.txt", "mesto:weatherCity-Praha", "end:");

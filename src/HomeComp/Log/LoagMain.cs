@@ -21,12 +21,20 @@ namespace HomeComp.Log
         }
 
         /// <summary>
+        /// The folder of the day's logs, which the charts page reads.
+        /// </summary>
+        public static string Folder(DateTime den)
+        {
+            return koren + den.ToString("'Rok 'yyyy'/Mesic 'MM'/Den 'dd");
+        }
+
+        /// <summary>
         /// Appends the value to today's file of the name.
         /// </summary>
         public static void Write(string name, string value)
         {
             DateTime now = DateTime.Now;
-            string folder = koren + now.ToString("'Rok 'yyyy'/Mesic 'MM'/Den 'dd");
+            string folder = Folder(now);
             Directory.CreateDirectory(folder);
             File.AppendAllText(folder + "/" + name + ".txt", now.ToString("HH:mm:ss") + " " + value + Environment.NewLine);
         }

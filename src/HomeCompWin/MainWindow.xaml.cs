@@ -170,7 +170,7 @@ namespace HomeCompWin
             lwDevices.ItemsSource = MyData.devicesOC;
             lwRewuestInfos.ItemsSource = RequestInfo.Infos;
 
-            LoagMain.Init();
+            LogMain.Init();
             Zobrazeni.Init(this);
             // Zobrazeni must be initialised with this window before a view is set.
             Zobrazeni.SetZobrazeni(Zobrazeni.EnZobrazeniType.Intro);
@@ -242,10 +242,10 @@ namespace HomeCompWin
                     // "...\HomeComp\weather\weather.txt" with dirName "HomeComp" becomes
                     // "weather/weather.txt". The text after the first occurrence of dirName + "\"
                     // is taken.
-                    string xxx = file.FullName.Split(new string[] {dirName + "\\"}, StringSplitOptions.None)[1];
-                    xxx = xxx.Replace('\\', '/');
-                    System.Console.WriteLine("TXTFile2: " + xxx);
-                    WpfApp1.Parse.ToClass(xxx);
+                    string key = file.FullName.Split(new string[] {dirName + "\\"}, StringSplitOptions.None)[1];
+                    key = key.Replace('\\', '/');
+                    System.Console.WriteLine("TXTFile2: " + key);
+                    WpfApp1.Parse.ToClass(key);
                 }
 
                 var nDirs = Directory.GetDirectories(Globals.ADDRESS + Dir);
@@ -263,10 +263,10 @@ namespace HomeCompWin
                         FileInfo[] nFiles = nd.GetFiles("*.txt"); //Getting Text files
                         foreach (FileInfo file in nFiles)
                         {
-                            string xxx = file.FullName.Split(new string[] {dirName + "\\"}, StringSplitOptions.None)[1];
-                            xxx = xxx.Replace('\\', '/');
-                            System.Console.WriteLine("TXTFile: " + xxx);
-                            WpfApp1.Parse.ToClass(xxx);
+                            string key = file.FullName.Split(new string[] {dirName + "\\"}, StringSplitOptions.None)[1];
+                            key = key.Replace('\\', '/');
+                            System.Console.WriteLine("TXTFile: " + key);
+                            WpfApp1.Parse.ToClass(key);
                         }
                     }
                 }
@@ -353,7 +353,7 @@ namespace HomeCompWin
             if (MyData.eventYes || --delicka <= 0)
             {
                 delicka = 10;
-                lock (MyData.MyDataLoack)
+                lock (MyData.MyDataLock)
                 {
                     // The flag is cleared before Process, so an event flagged while the rules run
                     // stays set and triggers the next tick.
@@ -726,10 +726,10 @@ namespace HomeCompWin
                 WpfApp1.Globals.path.Add("x");
                 myGrid.Children.Clear();
                 string path = dest + ".txt";
-                string address = LoagMain.Folder(DateTime.Now) + "/" + path; // nejaka zaujimava adresa
+                string address = LogMain.Folder(DateTime.Now) + "/" + path; // nejaka zaujimava adresa
                 Chart.Visibility = Visibility.Visible;
 
-                PointShapeLineExample(address, dest);
+                ShowChart(address, dest);
             }
         }
 
@@ -997,7 +997,7 @@ namespace HomeCompWin
         }
 
         #endregion
-        public void PointShapeLineExample(string address, string title)
+        public void ShowChart(string address, string title)
         {
             var lines = System.IO.File.ReadAllLines(address);
 

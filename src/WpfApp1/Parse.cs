@@ -197,7 +197,7 @@ namespace WpfApp1
                 {
                     List<string> list = new List<string>();
                     // Today's logs; none yet gives an empty list.
-                    DirectoryInfo dir = new DirectoryInfo(LoagMain.Folder(DateTime.Now));
+                    DirectoryInfo dir = new DirectoryInfo(LogMain.Folder(DateTime.Now));
                     System.IO.FileInfo[] files = dir.Exists ? dir.GetFiles() : new System.IO.FileInfo[0];
                     foreach (System.IO.FileInfo dirr in files)
                     {

@@ -12,7 +12,7 @@ namespace HomeComp.Tests
             Write("zariadenia/zariadenia.txt", "zariadenie: 01 - Teplota", "zariadenie: 0A - Dvere", "end:");
             MyData.LoadDeviceConfigs(dir + "zariadenia/zariadenia.txt");
             MyData.eventYes = false;
-            LoagMain.Init();
+            LogMain.Init();
         }
 
         /// <summary>

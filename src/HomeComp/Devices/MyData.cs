@@ -35,7 +35,7 @@ namespace HomeComp.Devices
         /// </summary>
         public static bool eventYes = false;
 
-        public static readonly object MyDataLoack = new object();
+        public static readonly object MyDataLock = new object();
 
         /// <summary>
         /// Reads the devices from "zariadenie: &lt;address in hex&gt; - &lt;name&gt;" lines; null
@@ -69,14 +69,14 @@ namespace HomeComp.Devices
             for (int i = 2; i < paket[1]; i++)
                 hodnota = hodnota * 256 + paket[i];
             MyDevice device;
-            lock (MyDataLoack)
+            lock (MyDataLock)
             {
                 // A new item, so that the device list shows the new value.
                 device = new MyDevice { Address = paket[0], Name = devicesOC[idx].Name, Value = hodnota };
                 devicesOC[idx] = device;
                 eventYes = true;
             }
-            LoagMain.Write(device.Name, hodnota.ToString());
+            LogMain.Write(device.Name, hodnota.ToString());
         }
     }
 }

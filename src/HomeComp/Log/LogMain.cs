@@ -8,7 +8,7 @@ namespace HomeComp.Log
     /// Logs device values in the form the charts page reads: lines of "&lt;time&gt; &lt;value&gt;" in
     /// Log/Rok yyyy/Mesic MM/Den dd/&lt;name&gt;.txt.
     /// </summary>
-    public class LoagMain
+    public class LogMain
     {
         private static string koren;
 

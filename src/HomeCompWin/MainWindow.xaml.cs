@@ -199,8 +199,6 @@ namespace HomeCompWin
             myGrid.Children.Add(image);
 
 
-            vt vtipJson = new vt();
-
             SpeechSynthesizer speaker = new SpeechSynthesizer();
             var voices = GetVoices();
             // Index 2 requires at least three enabled voices; otherwise this throws.
@@ -224,7 +222,6 @@ namespace HomeCompWin
             timerVtipy.Elapsed += TimerVtipy_Elapsed;
             timerVtipy.Enabled = true;
 
-            string ADRESS = Globals.ADDRESS;
             string[] Dirs = Directory.GetDirectories(Globals.ADDRESS);
             // Name of the root folder, used below to cut full paths down to config keys.
             string dirName = new DirectoryInfo(Globals.ADDRESS).Name;
@@ -335,7 +332,6 @@ namespace HomeCompWin
 
 
             Alarms.Load();
-            var alarms = Globals.AlarmsList;
         }
 
         protected override void OnClosed(EventArgs e)
@@ -555,7 +551,6 @@ namespace HomeCompWin
 
         public void button_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            using SpeechSynthesizer readOut = new SpeechSynthesizer();
             Point p = e.GetPosition(this);
 
             double width = myGrid.ActualWidth;
@@ -576,9 +571,6 @@ namespace HomeCompWin
 
             System.Diagnostics.Debug.WriteLine("X: " + x + ", Y: " + y + ", w: " + width + ", h: " + height +
                                                ", area: " + Dimension.Cx + ", " + Dimension.Cy);
-
-
-            String[] LoadedFile = WpfApp1.Globals.loaded_file;
 
 
             if (WpfApp1.Globals.PanelOpened == true)
@@ -657,8 +649,6 @@ namespace HomeCompWin
             // third argument, and then the top entry is removed.
             if (WpfApp1.Globals.path.Count >= 2)
             {
-                string signal = "move" + WpfApp1.Globals.path[WpfApp1.Globals.path.Count - 2];
-
                 System.Diagnostics.Debug.WriteLine(
                     "back button pressed " + WpfApp1.Globals.path[WpfApp1.Globals.path.Count - 2]);
                 WpfApp1.Parse.Action("move", WpfApp1.Globals.path[WpfApp1.Globals.path.Count - 2], false);
@@ -700,7 +690,6 @@ namespace HomeCompWin
         private void SP_Buttons_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             var button = (sender as Button);
-            string text = button.Content.ToString();
             string dest = button.Tag.ToString();
 
 
@@ -740,15 +729,13 @@ namespace HomeCompWin
             string tag = (string) gUserButtons.Tag;
 
 
-            if ((string) gUserButtons.Tag == "weather")
+            if (tag == "weather")
             {
                 myGrid.Children.Clear();
                 switch (text)
                 {
                     case "Dnes":
                         Showw.Weather(WF.mesto, -4);
-                        double d_m_w = myGrid.ActualWidth;
-                        double d_m_h = myGrid.ActualHeight;
                         break;
                     case "Zajtra":
                         Showw.Weather(WF.mesto, WF.idxTomorrow);
@@ -758,7 +745,7 @@ namespace HomeCompWin
                         break;
                 }
             }
-            else if (((string) gUserButtons.Tag).Contains("zabava/"))
+            else if (tag.Contains("zabava/"))
             {
                 var voices = GetVoices();
                 SpeechSynthesizer speaker = new SpeechSynthesizer();
@@ -770,8 +757,8 @@ namespace HomeCompWin
                     case "Další":
                         // The tag has the form "<category>-<index>", so the category must not
                         // contain '-'. A failure in the navigation itself is ignored.
-                        Cat = (((string) gUserButtons.Tag).Split('-')[0]);
-                        idx = int.Parse(((string) gUserButtons.Tag).Split('-')[1]);
+                        Cat = tag.Split('-')[0];
+                        idx = int.Parse(tag.Split('-')[1]);
                         try
                         {
                             WpfApp1.Parse.Action("move", "showZabava*" + Cat + "-" + (idx + 1), false);
@@ -783,8 +770,8 @@ namespace HomeCompWin
                         break;
 
                     case "Předešlí":
-                        Cat = (((string) gUserButtons.Tag).Split('-')[0]);
-                        idx = int.Parse(((string) gUserButtons.Tag).Split('-')[1]);
+                        Cat = tag.Split('-')[0];
+                        idx = int.Parse(tag.Split('-')[1]);
                         try
                         {
                             WpfApp1.Parse.Action("move", "showZabava*" + Cat + "-" + (idx - 1), false);
@@ -797,19 +784,19 @@ namespace HomeCompWin
 
                     case "Přečti":
 
-                        string Category = (((string) gUserButtons.Tag).Split('-')[0]);
-                        int index = int.Parse(((string) gUserButtons.Tag).Split('-')[1]);
+                        string Category = tag.Split('-')[0];
+                        int index = int.Parse(tag.Split('-')[1]);
                         speaker.SpeakAsync(File.ReadAllText(Globals.ADDRESS + Category + "/" +
                                                             Globals.zabava[index][1]));
                         break;
 
 
                     case "Znova":
-                        WpfApp1.Parse.Action("move", "showZabava*" + gUserButtons.Tag, false);
+                        WpfApp1.Parse.Action("move", "showZabava*" + tag, false);
                         break;
                 }
             }
-            else if ((string) gUserButtons.Tag == "vtip")
+            else if (tag == "vtip")
             {
                 myGrid.Children.Clear();
                 var voices = GetVoices();
@@ -851,7 +838,7 @@ namespace HomeCompWin
                 Grid.SetColumnSpan(tb, 4);
                 myGrid.Children.Add(tb);
             }
-            else if ((string) gUserButtons.Tag == "confirm_pomoc")
+            else if (tag == "confirm_pomoc")
             {
                 switch (text)
                 {
@@ -868,7 +855,7 @@ namespace HomeCompWin
                         client.Credentials =
                             new System.Net.NetworkCredential(Globals.pomoc.email_sender,
                                 Globals.pomoc.email_sender_password);
-                        MailMessage msg = new MailMessage(Globals.pomoc.email_sender.ToString(), Globals.pomoc.email_receiver.ToString(),
+                        MailMessage msg = new MailMessage(Globals.pomoc.email_sender, Globals.pomoc.email_receiver,
                             "POMOC",
                             Globals.pomoc.help_text);
                         msg.BodyEncoding = System.Text.Encoding.UTF8;
@@ -916,7 +903,7 @@ namespace HomeCompWin
                         break;
                 }
             }
-            else if ((string) gUserButtons.Tag == "confirm_skype")
+            else if (tag == "confirm_skype")
             {
                 switch (text)
                 {
@@ -924,7 +911,7 @@ namespace HomeCompWin
 
                         Skype skype = new Skype();
 
-                        Call call = skype.PlaceCall(Globals.passDest, "", "", "");
+                        skype.PlaceCall(Globals.passDest, "", "", "");
                         gUserButtons.Visibility = Visibility.Hidden;
 
                         Console.WriteLine(Globals.prevDestination);
@@ -942,7 +929,7 @@ namespace HomeCompWin
                         break;
                 }
             }
-            else if ((string) gUserButtons.Tag == "hudba")
+            else if (tag == "hudba")
             {
                 switch (text)
                 {
@@ -983,7 +970,6 @@ namespace HomeCompWin
                     case "Automatický režim":
 
                         button.Background = new SolidColorBrush(Color.FromRgb(0, 255, 0));
-                        music l = new music();
                         music.AutomatickyRezim c = new music.AutomatickyRezim();
 
                         // The button is stored so that a later skip can recolour it.

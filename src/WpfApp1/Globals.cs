@@ -35,7 +35,6 @@ namespace WpfApp1
         public static int COUNTER = 0;
         public static string mesto;
         public static Pomoc pomoc = new Pomoc();
-        public static string[] loaded_file;
         public static WMPLib.WindowsMediaPlayer wplayer = new WMPLib.WindowsMediaPlayer();
 
         /// <summary>

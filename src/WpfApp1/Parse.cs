@@ -126,7 +126,6 @@ namespace WpfApp1
                     {
                         case "txt":
                             text = File.ReadAllText(fullPath);
-                            int countText = text.Count();
                             Console.WriteLine(text);
                             Newline line = new Newline();
                             text = line.Add(text, 60);
@@ -156,8 +155,7 @@ namespace WpfApp1
                             HomeCompWin.Aplikace.app.gUserButtons.Visibility = Visibility.Visible;
                             Globals.wplayer.URL = fullPath;
                             Globals.wplayer.controls.play();
-                            string txtt = "Právě posloucháš:\n" + Globals.zabava[index][0];
-                            HomeCompWin.Aplikace.app.TextBlock.Text = txtt;
+                            HomeCompWin.Aplikace.app.TextBlock.Text = "Právě posloucháš:\n" + Globals.zabava[index][0];
                             Grid.SetRow(HomeCompWin.Aplikace.app.viewBox, 0);
                             Grid.SetRowSpan(HomeCompWin.Aplikace.app.viewBox, HomeCompWin.Aplikace.app.myGrid.RowDefinitions.Count());
                             Grid.SetColumn(HomeCompWin.Aplikace.app.viewBox, 0);
@@ -246,8 +244,7 @@ namespace WpfApp1
                     foreach (System.IO.FileInfo dirr in files)
                     {
                         Console.WriteLine(dirr);
-                        String abbc = dirr.Name;
-                        list.Add(abbc);
+                        list.Add(dirr.Name);
                     }
                     List<System.Windows.Controls.Button> but = HomeCompWin.Aplikace.app.SP_buttons.Children.Cast<System.Windows.Controls.Button>().ToList();
                     for (int i = 0; i < but.Count; i++)
@@ -481,7 +478,7 @@ namespace WpfApp1
                 if (Globals.prevKeyword != "confirm")
                 {
                     SKYPE4COMLib.Skype skype = new Skype();
-                    SKYPE4COMLib.Call call = skype.PlaceCall(destination);
+                    skype.PlaceCall(destination);
                 }
                 Globals.passDest = destination;
                 Console.WriteLine(Globals.path[Globals.path.Count - 1] + " " + keyword + " " + destination + " " + Globals.prevKeyword + " " + Globals.prevDestination);

@@ -226,7 +226,6 @@ namespace WpfApp1
                     Grid.SetRow(myImage, 0);
                     Aplikace.app.myGrid.Children.Add(myImage);
 
-                    int idx = temp.Split('.')[0].Length - temp.Split('.')[0].LastIndexOf('/') - 1;
                     // The target is the path without its extension.
                     Globals.destinations_from_panel.Add(temp.Split('.')[0]);
 
@@ -250,9 +249,7 @@ namespace WpfApp1
         public static void Image(String destination, int columnIndex, int columnSpan, int rowIndex, int rowSpan)
         {
             System.Windows.Controls.Image myImage = new System.Windows.Controls.Image();
-            BitmapImage imgSource = new BitmapImage();
-
-            imgSource = new BitmapImage(new Uri(Globals.ADDRESS + destination));
+            BitmapImage imgSource = new BitmapImage(new Uri(Globals.ADDRESS + destination));
             myImage.Source = imgSource;
 
             myImage.Stretch = System.Windows.Media.Stretch.Fill;

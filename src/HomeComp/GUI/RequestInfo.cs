@@ -118,12 +118,11 @@ namespace HomeComp.GUI
                 // '|' in the text marks a line break.
                 Zobrazeni.mainWindow.tbInfoText.Text = first.Text.Replace("|", "\n");
 
-                // Same thresholds as Zobrazeni.numColorRed, numColorBlue and numColorGreen.
-                if (first.Level >= 200)
+                if (first.Level >= Zobrazeni.numColorRed)
                     Zobrazeni.mainWindow.recInfoImageBack.Fill = System.Windows.Media.Brushes.Red;
-                else if (first.Level >= 100)
+                else if (first.Level >= Zobrazeni.numColorBlue)
                     Zobrazeni.mainWindow.recInfoImageBack.Fill = System.Windows.Media.Brushes.Blue;
-                else if (first.Level >= 0)
+                else if (first.Level >= Zobrazeni.numColorGreen)
                     Zobrazeni.mainWindow.recInfoImageBack.Fill = System.Windows.Media.Brushes.Green;
                 else
                     Zobrazeni.mainWindow.recInfoImageBack.Fill = System.Windows.Media.Brushes.White;
